@@ -1,0 +1,1 @@
+public enum Сurrency {Stars, Advertising, Challenges, IAP}
