@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DNGameObject : MonoBehaviour
+{
+    public virtual void Init()
+    {
+
+    }
+}
