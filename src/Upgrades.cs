@@ -67,11 +67,11 @@ public class Upgrades : MonoBehaviour
 			// only after calling this, so the free upgrade is never charged.
 			if(Upgrades.Instance.UpgradeForAds != this)
 			{
-				if(CurrentLevel.currency == Currency.STARS)
+				if(NextLevel.currency == Currency.STARS)
 				{
 					GameData.GetInstance().Coins -= NextLevel.price;
 				}
-				else if(CurrentLevel.currency == Currency.MEDALS)
+				else if(NextLevel.currency == Currency.MEDALS)
 				{
 					GameData.GetInstance().Medals -= NextLevel.price;
 				}
