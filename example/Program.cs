@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: plays the farm screen and its upgrade popup as the engine and the play screen would,
-/// printing a line for each step. Takes the save folder; a second run with it goes on from the save.
+/// printing a line for each step. Takes the save folder, else makes one; a second run with a folder
+/// shows the farm saved in it.
 /// </summary>
 static class Program
 {
@@ -13,7 +14,7 @@ static class Program
 
     static void Main(string[] args)
     {
-        string folder = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "farm-example");
+        string folder = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "farm-" + Guid.NewGuid());
         Directory.CreateDirectory(folder);
         bool firstRun = !File.Exists(Path.Combine(folder, "gamedata.dat"));
 
@@ -24,7 +25,12 @@ static class Program
             GameData.GetInstance().Coins = 2 * Constants.META_UPGRADE_COST;
         }
         scene.manager.PushState<MetaGameState>();
-        Print(firstRun ? "first run: the farm, with stars for two upgrades" : "second run: the farm from the save in " + folder);
+        if (!firstRun)
+        {
+            Print("the farm from the save in " + folder);
+            return;
+        }
+        Print("the farm, with stars for two upgrades");
 
         scene.Touch(new Vector3(-2, 4));
         Print("a touch beside the upgrade button: nothing changes");

@@ -5,8 +5,7 @@ namespace UnityEngine.UI
     public class Text : Component
     {
         public string text = "";
-        public int fontSize = 14;
 
-        public float preferredWidth { get { return text.Length * fontSize * 0.5f; } }
+        public float preferredWidth { get { return text.Length * 7f; } }
     }
 }

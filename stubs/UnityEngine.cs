@@ -72,7 +72,7 @@ namespace UnityEngine
         // Calls the named method, public or not, on each script of this object, as the engine does.
         public void SendMessage(string methodName)
         {
-            foreach (Component c in components.ToArray())
+            foreach (Component c in components)
             {
                 MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
                 if (m != null) m.Invoke(c, null);
@@ -113,8 +113,6 @@ namespace UnityEngine
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y); }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
