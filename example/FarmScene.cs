@@ -15,7 +15,6 @@ public class FarmScene
     public MetaGameState farm;
     public NewMetaState popup;
     public Upgrades upgrades;
-    public Text starsTogoLabel;
 
     public FarmScene(string dataPath)
     {
@@ -33,7 +32,7 @@ public class FarmScene
         }
         farm.buttonUpgrade = Button<DNFlatButton>("ButtonUpgrade", farm.transform, new Vector3(0, -3));
         farm.buttonUpgradeLocked = Add("ButtonUpgradeLocked", farm.transform);
-        farm.starsTogoLabel = starsTogoLabel = Add("StarsTogo", farm.buttonUpgradeLocked.transform).AddComponent<Text>();
+        farm.starsTogoLabel = Add("StarsTogo", farm.buttonUpgradeLocked.transform).AddComponent<Text>();
 
         PlayState play = Add("PlayState", null).AddComponent<PlayState>();
 

@@ -73,7 +73,7 @@ static class Program
                 shown.Add(farmObject.name);
             }
         }
-        string locked = scene.farm.buttonUpgradeLocked.activeSelf ? ", locked: " + scene.starsTogoLabel.text + " stars to go" : "";
+        string locked = scene.farm.buttonUpgradeLocked.activeSelf ? ", locked: " + scene.farm.starsTogoLabel.text + " stars to go" : "";
         Console.WriteLine("== " + step + " | stars " + GameData.GetInstance().Coins + ", farm upgrades " + GameData.GetInstance().GetUpgradesCount()
             + ", shown [" + string.Join(" ", shown) + "], upgrade button " + (scene.farm.buttonUpgrade.gameObject.activeSelf ? "on" : "off") + locked
             + ", states [" + string.Join(" ", scene.manager.stack.ConvertAll(s => s.GetType().Name)) + "]");

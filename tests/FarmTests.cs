@@ -25,7 +25,7 @@ public class FarmTests : SceneTest
         scene.manager.PushState<MetaGameState>();
         Assert.False(scene.farm.buttonUpgrade.gameObject.activeSelf);
         Assert.True(scene.farm.buttonUpgradeLocked.activeSelf);
-        Assert.Equal("30", scene.starsTogoLabel.text);
+        Assert.Equal("30", scene.farm.starsTogoLabel.text);
 
         scene.Touch(scene.farm.buttonUpgrade.transform.position);
         Assert.Equal(0, data.GetUpgradesCount());
