@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Purchasing;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 //************************************************************************************//
@@ -113,7 +114,7 @@ public class AppsFlyerAnalytics : MonoBehaviour
 
 		Dictionary<string, string> eventValues = new Dictionary<string, string>();
 		eventValues.Add( "af_content_id", product.definition.id );
-		eventValues.Add( "af_revenue", product.metadata.localizedPrice.ToString() );
+		eventValues.Add( "af_revenue", product.metadata.localizedPrice.ToString( CultureInfo.InvariantCulture ) );
 		eventValues.Add( "af_currency", product.metadata.isoCurrencyCode );
 
 		AppsFlyer.trackRichEvent( eventName, eventValues );

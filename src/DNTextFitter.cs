@@ -14,5 +14,9 @@ public class DNTextFitter : MonoBehaviour
             float scale = maxWidth / txt.preferredWidth;
             txt.transform.localScale = new Vector3(scale, scale);
         }
+        else
+        {
+            txt.transform.localScale = Vector3.one;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -29,6 +30,17 @@ public class PartsTests : SceneTest
         };
         string output = Output(() => AppsFlyerAnalytics.ReportRevenue(product));
         Assert.Contains("af_purchase {af_content_id=stars_pack, af_revenue=2.99, af_currency=EUR}", output);
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Contains("af_revenue=2.99,", Output(() => AppsFlyerAnalytics.ReportRevenue(product)));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
